@@ -3,6 +3,7 @@ using RENLAVO;
 public class GameGlobalInit
 {
     private static bool sIsInited = false;
+    [UnityEngine.RuntimeInitializeOnLoadMethod]
     public static void Init()
     {
         // Init runs only once per process. The flag is set before the IAP and ad setup, so an

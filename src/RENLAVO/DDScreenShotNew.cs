@@ -1,0 +1,35 @@
+using UnityEngine.SceneManagement;
+
+namespace RENLAVO
+{
+    /// <summary>
+    /// Remembers the scene the game started from.
+    /// </summary>
+    public static class DDScreenShotNew
+    {
+        private static bool sHasFirstScene;
+        private static Scene sFirstScene;
+
+        /// <summary>
+        /// The scene of the first FirstCallFromScene call (default until then).
+        /// </summary>
+        public static Scene pFirstScene
+        {
+            get { return sFirstScene; }
+        }
+
+        /// <summary>
+        /// Remembers the scene; the first call wins, later calls are ignored.
+        /// </summary>
+        public static void FirstCallFromScene(Scene aScene)
+        {
+            if (sHasFirstScene)
+            {
+                return;
+            }
+
+            sHasFirstScene = true;
+            sFirstScene = aScene;
+        }
+    }
+}
