@@ -22,6 +22,8 @@ public static partial class GameScenes
 
         sIsRegistered = true;
         SceneManager.RegisterSceneBuilder("Stove", BuildStove);
+        RegisterPrefabs();
+        RegisterRegions();
     }
 
     /// <summary>
