@@ -463,7 +463,7 @@ public class PlayerController : MonoBehaviour
                         // The failure sequence stops the tree camera, resets the path index and
                         // re-enables the current track's triggers. It then sets GameOver and hides
                         // the game UI.
-                        transform.parent.parent.parent.GetComponent<SnakePlayerParent>().mTreeCamera.Stop();
+                        transform.parent.parent.parent.GetComponent<SnakePlayerParent>().mTreeCamera.CameraStop();
                         mChangeSpecialTrackPathmIndex = 1;
                         mTrack.GetComponent<MapGroup>().GetPositionEndTrigger().SetActive(true);
                         if (mTrack.GetComponent<MapGroup>().forward != null)
@@ -471,7 +471,7 @@ public class PlayerController : MonoBehaviour
                             mTrack.GetComponent<MapGroup>().forward.GetPositionStartTrigger().SetActive(true);
                         }
                         GamePref.sInstance.mGameState = GamePref.GameState.GameOver;
-                        transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
+                        transform.parent.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
                         bool tempIsCanPushFailed = true;
                         // "Failed" is pushed only if no loaded scene has that name, so repeated
                         // failures never stack it.
@@ -510,7 +510,7 @@ public class PlayerController : MonoBehaviour
                     else DDLog.Log("有相邻的右轨道，发射的射线没有碰到轨道，死亡");
 
                     mIsCanJump = false;
-                    transform.parent.parent.parent.GetComponent<SnakePlayerParent>().mTreeCamera.Stop();
+                    transform.parent.parent.parent.GetComponent<SnakePlayerParent>().mTreeCamera.CameraStop();
                     mChangeSpecialTrackPathmIndex = 1;
                     mTrack.GetComponent<MapGroup>().GetPositionEndTrigger().SetActive(true);
                     if (mTrack.GetComponent<MapGroup>().forward != null)
@@ -518,7 +518,7 @@ public class PlayerController : MonoBehaviour
                         mTrack.GetComponent<MapGroup>().forward.GetPositionStartTrigger().SetActive(true);
                     }
                     GamePref.sInstance.mGameState = GamePref.GameState.GameOver;
-                    transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
+                    transform.parent.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
                     bool tempIsCanPushFailed = true;
                     for (int i = 0; i < SceneManager.sceneCount; i++)
                     {
@@ -576,7 +576,7 @@ public class PlayerController : MonoBehaviour
                     else DDLog.Log("没有相邻的右轨道，死亡");
 
                     mIsCanJump = false;
-                    transform.parent.parent.parent.GetComponent<SnakePlayerParent>().mTreeCamera.Stop();
+                    transform.parent.parent.parent.GetComponent<SnakePlayerParent>().mTreeCamera.CameraStop();
                     mChangeSpecialTrackPathmIndex = 1;
                     mTrack.GetComponent<MapGroup>().GetPositionEndTrigger().SetActive(true);
                     if (mTrack.GetComponent<MapGroup>().forward != null)
@@ -584,7 +584,7 @@ public class PlayerController : MonoBehaviour
                         mTrack.GetComponent<MapGroup>().forward.GetPositionStartTrigger().SetActive(true);
                     }
                     GamePref.sInstance.mGameState = GamePref.GameState.GameOver;
-                    transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
+                    transform.parent.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
                     bool tempIsCanPushFailed = true;
                     for (int i = 0; i < SceneManager.sceneCount; i++)
                     {

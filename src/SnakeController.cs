@@ -327,6 +327,7 @@ public class SnakeController : MonoBehaviour {
                         {
                             //角色继续以固定速度向Z轴正方向移动
                             transform.parent.Translate(Vector3.forward * mMoveSpeed * Time.deltaTime);
+                            transform.parent.transform.parent.GetComponent<SnakeParent>().GetCamerParentGameObject().transform.Translate(Vector3.forward * mMoveSpeed * Time.deltaTime);
                         }
                         else
                         {

@@ -24,6 +24,7 @@ public static partial class GameScenes
         SceneManager.RegisterSceneBuilder("Stove", BuildStove);
         RegisterPrefabs();
         RegisterRegions();
+        RegisterGameScenes();
     }
 
     /// <summary>

@@ -140,9 +140,10 @@ public static partial class GameScenes
             tempHolder.transform.rotation = tempRotation;
             var tempPoint = Child(tempHolder, "Point", aStart + tempDirection * i);
             tempPoint.layer = TRACK_POINT_LAYER;
-            var tempCollider = tempPoint.AddComponent<SphereCollider>();
+            // A flat tile, so that a jump arc coming down anywhere on the track crosses one.
+            var tempCollider = tempPoint.AddComponent<BoxCollider>();
             tempCollider.isTrigger = true;
-            tempCollider.radius = 0.3f;
+            tempCollider.size = new Vector3(1, 0.02f, 1);
             tempGroup.pointArr[i] = tempPoint.transform;
         }
 
