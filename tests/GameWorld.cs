@@ -24,9 +24,19 @@ public static class GameWorld
         PlayerPrefs.DeleteAll();
         PlayerPrefs.Save();
         typeof(GamePref).GetField("_pref", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(SnakeController).GetField("lastFrameCount", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
         GameScenes.Register();
         aBeforeStart?.Invoke();
         PlayerLoopHost.Start(aScene);
+    }
+
+    /// <summary>
+    /// Starts aScene with the first play over (unless aIsFirstPlay) and presses a key, so the run has begun.
+    /// </summary>
+    public static void StartRun(string aScene, bool aIsFirstPlay = false)
+    {
+        Start(aScene, () => PlayerPrefs.SetInt("mIsFirstPlay", aIsFirstPlay ? 1 : -1));
+        Step(1, KeyCode.Return);
     }
 
     /// <summary>
