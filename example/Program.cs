@@ -58,6 +58,8 @@ public static class Program
             PrintStatus();
         }
 
+        // Unity writes the saved data when the player quits.
+        PlayerPrefs.Save();
         return 0;
     }
 

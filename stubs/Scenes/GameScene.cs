@@ -92,26 +92,13 @@ public static partial class GameScenes
 
         var tempCameraParent = new GameObject("CameraParent");
         tempCameraParent.transform.position = aStart;
-        var tempCamera = Child(tempCameraParent, "SnakeCamera", aStart + new Vector3(0, 3, -6));
-        tempCamera.transform.localEulerAngles = new Vector3(20, 0, 0);
-        tempCamera.AddComponent<ColorAdjustEffect>();
-
-        var tempHolder = Child(tempRoot, "ThrowingHolder", aStart);
-        var tempThrowing = Child(tempHolder, "ThrowingObject", aStart);
-        tempThrowing.AddComponent<LineCtrl>();
-        tempHolder.SetActive(false);
-
-        tempParent.mTrackParent = aTrack;
-        tempParent.mSnakeCamera = tempCamera;
-        tempParent.mCamerParent = tempCameraParent;
-        tempParent.mThrowingObjects = tempThrowing;
-        tempParent.mGameSceneAI = aGameSceneAI;
+        Rig(tempParent, aTrack, aGameSceneAI, tempCameraParent, aStart);
         return tempSnake;
     }
 
     /// <summary>
     /// PlayerController's runner: root (SnakePlayerParent, DDTouchSingle) / mover / lane offset / player
-    /// (PlayerController, Animator, collider, rigidbody); the throwing holder and the camera as for the snake.
+    /// (PlayerController, Animator, collider, rigidbody); the mover is its camera parent.
     /// </summary>
     private static void BuildPlayer(GameObject aTrack, GameObject aGameSceneAI, GameSceneBgTreeEnvironment aTrees, Vector3 aStart)
     {
@@ -129,19 +116,29 @@ public static partial class GameScenes
         SetSerialized(tempController, "mSnakeBodyCount", Child(tempPlayer, "SnakeBodyCount", aStart + Vector3.up).AddComponent<TextMesh>());
         SetSerialized(tempController, "mCamera", Child(tempMover, "Camera", aStart + new Vector3(0, 3, -6)));
 
-        var tempCamera = Child(tempMover, "SnakeCamera", aStart + new Vector3(0, 3, -6));
+        Rig(tempParent, aTrack, aGameSceneAI, tempMover, aStart);
+        tempParent.mTreeCamera = aTrees;
+    }
+
+    /// <summary>
+    /// What both roots hand on: the track, the game UI, the camera parent with the snake camera, and the throwing
+    /// holder (inactive) with the throwing object.
+    /// </summary>
+    private static void Rig(SnakeParent aParent, GameObject aTrack, GameObject aGameSceneAI, GameObject aCameraParent, Vector3 aStart)
+    {
+        var tempCamera = Child(aCameraParent, "SnakeCamera", aStart + new Vector3(0, 3, -6));
+        tempCamera.transform.localEulerAngles = new Vector3(20, 0, 0);
         tempCamera.AddComponent<ColorAdjustEffect>();
-        var tempHolder = Child(tempRoot, "ThrowingHolder", aStart);
+        var tempHolder = Child(aParent.gameObject, "ThrowingHolder", aStart);
         var tempThrowing = Child(tempHolder, "ThrowingObject", aStart);
         tempThrowing.AddComponent<LineCtrl>();
         tempHolder.SetActive(false);
 
-        tempParent.mTrackParent = aTrack;
-        tempParent.mSnakeCamera = tempCamera;
-        tempParent.mCamerParent = tempMover;
-        tempParent.mThrowingObjects = tempThrowing;
-        tempParent.mGameSceneAI = aGameSceneAI;
-        tempParent.mTreeCamera = aTrees;
+        aParent.mTrackParent = aTrack;
+        aParent.mSnakeCamera = tempCamera;
+        aParent.mCamerParent = aCameraParent;
+        aParent.mThrowingObjects = tempThrowing;
+        aParent.mGameSceneAI = aGameSceneAI;
     }
 
     /// <summary>
