@@ -15,7 +15,7 @@ public class PlayerTests
 
     private static MapGroup Group(string aName) => Object.FindObjectsOfType<MapGroup>().First(g => g.name == aName);
 
-    /// <summary>Starts the run and lets it go on aFrames; after 204 it runs straight near z 20, where leaps reach the side groups.</summary>
+    /// <summary>Starts the run and lets it go on aFrames (0.14 a frame from z 0); after 204 it is near z 29, where leaps reach the side groups.</summary>
     private static void Run(int aFrames)
     {
         GameWorld.StartRun("Player");
@@ -71,7 +71,7 @@ public class PlayerTests
         Assert.InRange(Vector3.Distance(tempFrom, tempLanding), 3, 7);
         Assert.Subset(new HashSet<Transform>(MapController.Instance.mSpecialTrackPath), new HashSet<Transform>(tempGroup.pointArr));
 
-        // It turns to the next point, then runs on, weaving about the group's line.
+        // It turns to the next point, then runs on along the group.
         GameWorld.Step(58);
         Assert.True(Player.mIsMove);
         Assert.Equal(aGroup, Track);
@@ -137,7 +137,7 @@ public class PlayerTests
         var tempSecond = tempMap.regionList[1].GetComponent<MapRegion>();
         // The start seeds the path with the special main group's points.
         Assert.Equal(Group("MainGroup").pointArr, tempMap.mSpecialTrackPath);
-        GameWorld.Step(890);
+        GameWorld.Step(600);
         Assert.Equal("FlatGroup", Track);
         Assert.True(Mover.position.z > 80, "ran to " + Mover.position);
         Assert.Equal(tempSecond.startGroup.pointArr, tempMap.mSpecialTrackPath.Skip(80));
@@ -145,7 +145,7 @@ public class PlayerTests
         Assert.Same(tempMap.regionList[2].GetComponent<MapRegion>().startGroup, tempSecond.endGroup.forward);
 
         // The slope's joint is in the same region: its points come, the map stays.
-        GameWorld.Step(100);
+        GameWorld.Step(60);
         Assert.Equal("SlopeGroup", Track);
         Assert.Equal(98, tempMap.mSpecialTrackPath.Count);
         Assert.Equal(3, tempMap.regionList.Count);

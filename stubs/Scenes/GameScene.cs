@@ -55,7 +55,7 @@ public static partial class GameScenes
         tempEnvironment.mCamera = Child(tempTrees, "Camera", new Vector3(0, 3, -6)).transform;
         new GameObject("MapPoolManager").AddComponent<MapPoolManager>();
 
-        var tempStart = tempFirst.startGroup.pointArr[aIsPlayer ? 1 : 4].position;
+        var tempStart = tempFirst.startGroup.pointArr[aIsPlayer ? 0 : 4].position;
         if (aIsPlayer)
         {
             BuildPlayer(tempTrack, tempAIObject, tempEnvironment, tempStart);
@@ -110,6 +110,9 @@ public static partial class GameScenes
         var tempPlayer = Child(tempLane, "Player", aStart);
         var tempController = tempPlayer.AddComponent<PlayerController>();
         tempController.mIsMove = true;
+        // The path target moves on one point (1 apart) a step: a step every 7 frames (0.14 s), at 7 units/s, keeps it
+        // a point ahead of the runner.
+        tempController.mChangeSpecialTrackPathmIndexIntervalTime = 0.13f;
         tempPlayer.AddComponent<Animator>();
         tempPlayer.AddComponent<BoxCollider>();
         tempPlayer.AddComponent<Rigidbody>().useGravity = false;
