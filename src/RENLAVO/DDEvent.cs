@@ -38,7 +38,7 @@ namespace RENLAVO
 
         /// <summary>
         /// Delivers the value to the listeners of that type. Listeners added or removed meanwhile
-        /// count from the next message; a listener whose engine object is destroyed is dropped.
+        /// count from the next message.
         /// </summary>
         public static void SendEvent(object aType, object aValue)
         {
@@ -47,7 +47,6 @@ namespace RENLAVO
                 return;
             }
 
-            tempList.RemoveAll(aListener => aListener.Target is UnityEngine.Object tempOwner && tempOwner == null);
             foreach (Action<object> tempListener in tempList.ToArray())
             {
                 tempListener(aValue);

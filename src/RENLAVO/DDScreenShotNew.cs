@@ -11,14 +11,6 @@ namespace RENLAVO
         private static Scene sFirstScene;
 
         /// <summary>
-        /// The scene of the first FirstCallFromScene call (default until then).
-        /// </summary>
-        public static Scene pFirstScene
-        {
-            get { return sFirstScene; }
-        }
-
-        /// <summary>
         /// Remembers the scene; the first call wins, later calls are ignored.
         /// </summary>
         public static void FirstCallFromScene(Scene aScene)

@@ -303,60 +303,22 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Drives animations by parameters. The stand-in has no states: it keeps the triggers
-    /// that are set and records every SetTrigger call for the host to read.</summary>
+    /// <summary>Drives animations by parameters. The stand-in has no states: it records every SetTrigger call
+    /// for the host to read.</summary>
     public class Animator : Component
     {
-        private List<string> mRecord;
-        private HashSet<string> mSetTriggers;
-
-        /// <summary>Instance id the lists were made for; a clone copies the fields but gets new lists.</summary>
-        private int mListsOwnerId;
+        private List<string> mRecord = new List<string>();
 
         /// <summary>Every trigger name given to SetTrigger, in order (the stand-in's record).</summary>
         public IReadOnlyList<string> recordedTriggers
         {
-            get
-            {
-                EnsureLists();
-                return mRecord;
-            }
-        }
-
-        /// <summary>The triggers set and not reset since.</summary>
-        public IReadOnlyCollection<string> setTriggers
-        {
-            get
-            {
-                EnsureLists();
-                return mSetTriggers;
-            }
+            get { return mRecord; }
         }
 
         /// <summary>Sets a trigger parameter.</summary>
         public void SetTrigger(string aName)
         {
-            EnsureLists();
             mRecord.Add(aName);
-            mSetTriggers.Add(aName);
-        }
-
-        /// <summary>Clears a trigger parameter that is set.</summary>
-        public void ResetTrigger(string aName)
-        {
-            EnsureLists();
-            mSetTriggers.Remove(aName);
-        }
-
-        private void EnsureLists()
-        {
-            int tempId = GetInstanceID();
-            if (mListsOwnerId != tempId || mRecord == null)
-            {
-                mRecord = new List<string>();
-                mSetTriggers = new HashSet<string>();
-                mListsOwnerId = tempId;
-            }
         }
     }
 
