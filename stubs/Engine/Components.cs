@@ -250,7 +250,6 @@ namespace UnityEngine
     {
         private AudioClip mClip;
         private bool mLoop;
-        private float mVolume = 1;
         private bool mIsPlaying;
         private float mPlayTime;
 
@@ -266,13 +265,6 @@ namespace UnityEngine
         {
             get { return mLoop; }
             set { mLoop = value; }
-        }
-
-        /// <summary>Loudness, 0..1.</summary>
-        public float volume
-        {
-            get { return mVolume; }
-            set { mVolume = Mathf.Clamp01(value); }
         }
 
         /// <summary>True from Play while looping, or until the clip's length has passed; false

@@ -281,15 +281,6 @@ namespace DG.Tweening
                 (aPosition, aOffset) => aTarget.position = Snap(LerpLoop(tempStart, aEndValue, aPosition, aOffset), aSnapping)));
         }
 
-        /// <summary>Moves the local position to aEndValue.</summary>
-        public static Tweener DOLocalMove(this Transform aTarget, Vector3 aEndValue, float aDuration, bool aSnapping = false)
-        {
-            Vector3 tempStart = Vector3.zero;
-            return DOTween.Add(new Tweener(aDuration, () => aTarget != null,
-                () => tempStart = aTarget.localPosition,
-                (aPosition, aOffset) => aTarget.localPosition = Snap(LerpLoop(tempStart, aEndValue, aPosition, aOffset), aSnapping)));
-        }
-
         /// <summary>Moves the local x to aEndValue; the other axes stay free.</summary>
         public static Tweener DOLocalMoveX(this Transform aTarget, float aEndValue, float aDuration, bool aSnapping = false)
         {
@@ -300,12 +291,6 @@ namespace DG.Tweening
         public static Tweener DOLocalMoveY(this Transform aTarget, float aEndValue, float aDuration, bool aSnapping = false)
         {
             return AxisMove(aTarget, 1, true, aEndValue, aDuration, aSnapping);
-        }
-
-        /// <summary>Moves the world y to aEndValue; the other axes stay free.</summary>
-        public static Tweener DOMoveY(this Transform aTarget, float aEndValue, float aDuration, bool aSnapping = false)
-        {
-            return AxisMove(aTarget, 1, false, aEndValue, aDuration, aSnapping);
         }
 
         /// <summary>Jumps in world space to aEndValue: aNumJumps arcs, each aJumpPower high at its middle.</summary>

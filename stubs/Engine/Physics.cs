@@ -74,12 +74,6 @@ namespace UnityEngine
             mCenter = aMin + mExtents;
         }
 
-        /// <summary>Grows the box so that it holds the point.</summary>
-        public void Encapsulate(Vector3 aPoint)
-        {
-            SetMinMax(Vector3.Min(min, aPoint), Vector3.Max(max, aPoint));
-        }
-
         /// <summary>True when the point lies inside the box or on its faces.</summary>
         public bool Contains(Vector3 aPoint)
         {
@@ -88,18 +82,6 @@ namespace UnityEngine
             return aPoint.x >= tempMin.x && aPoint.x <= tempMax.x
                 && aPoint.y >= tempMin.y && aPoint.y <= tempMax.y
                 && aPoint.z >= tempMin.z && aPoint.z <= tempMax.z;
-        }
-
-        /// <summary>True when the two boxes overlap or touch.</summary>
-        public bool Intersects(Bounds aOther)
-        {
-            Vector3 tempMin = min;
-            Vector3 tempMax = max;
-            Vector3 tempOtherMin = aOther.min;
-            Vector3 tempOtherMax = aOther.max;
-            return tempMin.x <= tempOtherMax.x && tempMax.x >= tempOtherMin.x
-                && tempMin.y <= tempOtherMax.y && tempMax.y >= tempOtherMin.y
-                && tempMin.z <= tempOtherMax.z && tempMax.z >= tempOtherMin.z;
         }
 
         /// <summary>Like Unity: "Center: (x, y, z), Extents: (x, y, z)".</summary>
@@ -369,9 +351,6 @@ namespace UnityEngine
 
         /// <summary>Every layer but "Ignore Raycast": what Linecast uses when no mask is given.</summary>
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-
-        /// <summary>Every layer.</summary>
-        public const int AllLayers = ~0;
 
         private static Vector3 sGravity = new Vector3(0f, -9.81f, 0f);
 

@@ -13,7 +13,6 @@ namespace UnityEngine
         internal static float sDeltaTime;
         internal static float sUnscaledDeltaTime;
         internal static double sTime;
-        internal static double sUnscaledTime;
         internal static double sRealtime;
         internal static int sFrameCount;
         internal static bool sInFixedStep;
@@ -28,8 +27,6 @@ namespace UnityEngine
 
         /// <summary>Scaled seconds since play started.</summary>
         public static float time => (float)sTime;
-
-        public static float unscaledTime => (float)sUnscaledTime;
 
         public static float realtimeSinceStartup => (float)sRealtime;
 
@@ -47,7 +44,6 @@ namespace UnityEngine
             sDeltaTime = 0;
             sUnscaledDeltaTime = 0;
             sTime = 0;
-            sUnscaledTime = 0;
             sRealtime = 0;
             sFrameCount = 0;
             sInFixedStep = false;
@@ -61,7 +57,6 @@ namespace UnityEngine
             sUnscaledDeltaTime = aUnscaledSeconds;
             sDeltaTime = aUnscaledSeconds * sTimeScale;
             sTime += sDeltaTime;
-            sUnscaledTime += aUnscaledSeconds;
             sRealtime += aUnscaledSeconds;
             sFrameCount++;
         }
@@ -301,12 +296,6 @@ namespace UnityEngine
         {
             EnsureLoaded();
             sValues[key] = value ?? "";
-        }
-
-        public static void DeleteKey(string key)
-        {
-            EnsureLoaded();
-            sValues.Remove(key);
         }
 
         public static void DeleteAll()

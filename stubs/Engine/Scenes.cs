@@ -42,18 +42,6 @@ namespace UnityEngine.SceneManagement
 
         public bool isLoaded => mData != null && mData.mIsLoaded;
 
-        /// <summary>True for a scene that is loaded (or loading).</summary>
-        public bool IsValid()
-        {
-            return mData != null && mData.mIsLoaded;
-        }
-
-        /// <summary>The scene's root objects, in hierarchy order.</summary>
-        public GameObject[] GetRootGameObjects()
-        {
-            return mData == null ? new GameObject[0] : mData.mRoots.ToArray();
-        }
-
         public static bool operator ==(Scene a, Scene b) => ReferenceEquals(a.mData, b.mData);
         public static bool operator !=(Scene a, Scene b) => !ReferenceEquals(a.mData, b.mData);
 

@@ -112,13 +112,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => mChildren.Count;
-
-        public Transform GetChild(int index)
-        {
-            return mChildren[index];
-        }
-
         public void SetParent(Transform p)
         {
             SetParent(p, true);
