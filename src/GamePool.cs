@@ -35,7 +35,7 @@ public static class GamePool
     public static AudioSource SpawnPlayAudio_吃到加速的buff的声音(this Component aComponent) => DDPool.SpawnAS("PlayAudio_吃到加速的buff的声音");
     public static AudioSource SpawnPlayAudio_撞到不可消除的的障碍的声音(this Component aComponent) => DDPool.SpawnAS("PlayAudio_撞到不可消除的的障碍的声音");
     public static AudioSource SpawnPlayAudio_撞到可消除的的障碍的声音(this Component aComponent) => DDPool.SpawnAS("PlayAudio_撞到可消除的的障碍的声音");
-    public static AudioSource SpawnPlayAudio_撞到动态障碍触发器的声音(this Component aComponent) => DDPool.SpawnAS("PlayAudio_撞到可消除的的障碍的声音");
+    public static AudioSource SpawnPlayAudio_撞到动态障碍触发器的声音(this Component aComponent) => DDPool.SpawnAS("PlayAudio_撞到动态障碍触发器的声音");
     public static AudioSource SpawnPlayAudio_失败的声音(this Component aComponent) => DDPool.SpawnAS("PlayAudio_失败的声音");
     public static AudioSource SpawnPlayAudio_跳(this Component aComponent) => DDPool.SpawnAS("PlayAudio_跳");
     public static AudioSource SpawnPlayAudio_没有油的警报声音(this Component aComponent) => DDPool.SpawnAS("PlayAudio_没有油的警报声音");

@@ -124,6 +124,7 @@ public class PlayerController : MonoBehaviour
                     // tween completes.
                     mIsMove = false;
                     mIsTimeSpecialTrackPathmIndex = false;
+                    mIsTriggerStartbox = false;
                     // The path index at takeoff is kept. After landing it decides whether the old
                     // track's points are cut.
                     int tempBeginJumpPathIndex = mChangeSpecialTrackPathmIndex;
@@ -155,6 +156,7 @@ public class PlayerController : MonoBehaviour
                     mIsCanJump = false;
                     mIsMove = false;
                     mIsTimeSpecialTrackPathmIndex = false;
+                    mIsTriggerStartbox = false;
                     int tempBeginJumpPathIndex = mChangeSpecialTrackPathmIndex;
                     mTrack.GetComponent<MapGroup>().GetPositionEndTrigger().SetActive(false);
                     Vector3 tempPos = transform.parent.parent.transform.position;
@@ -253,8 +255,8 @@ public class PlayerController : MonoBehaviour
     {
         if (collider.gameObject.tag == "tag_轨道紧密衔接的标签")
         {
-            // This flag is set for every joint, whatever the track type. The landing code in a
-            // side jump consumes it.
+            // This flag is set for every joint, whatever the track type. A side jump clears it at
+            // take-off, and its landing code consumes it.
             mIsTriggerStartbox = true;
             TrackType tempTrackType = collider.gameObject.transform.parent.parent.GetComponent<MapGroup>().GetTrackType();
             GameObject tempRegionGo = collider.gameObject.transform.parent.parent.transform.parent.gameObject;
@@ -423,8 +425,8 @@ public class PlayerController : MonoBehaviour
                             }
 
                             // The mover turns toward the next path point for 0.2 s before movement
-                            // resumes. This needs a point after the landing index.
-                            transform.parent.parent.transform.DOLookAt(mSpecialTrackPath[mChangeSpecialTrackPathmIndex + 1].transform.position, 0.2f, AxisConstraint.None, null)
+                            // resumes. On the last point it is clamped there, as in Update.
+                            transform.parent.parent.transform.DOLookAt(mSpecialTrackPath[Mathf.Min(mChangeSpecialTrackPathmIndex + 1, mSpecialTrackPath.Count - 1)].transform.position, 0.2f, AxisConstraint.None, null)
                             .OnComplete(() =>
                             {
                                 mIsMove = true;

@@ -755,15 +755,15 @@ public class SnakeController : MonoBehaviour {
                     else //当长度小于障碍方块
                     {
                         // The snake is shorter: one cube is destroyed per segment, taken from the
-                        // end of cubeList, while rewards come from the front. Removing from the
-                        // end keeps the lower indices valid inside the loop. Example: 2 segments
-                        // against 5 cubes destroys cubes 4 and 3, rewards come from cubes 0 and 1,
+                        // end of cubeList, and each destroyed cube gives its reward. Removing from
+                        // the end keeps the lower indices valid inside the loop. Example: 2
+                        // segments against 5 cubes destroys cubes 4 and 3, rewards come from them,
                         // and 3 cubes remain.
                         int bodyCount = GamePref.sInstance.mSnakeBodyCount;
                         for (int i = 0; i < bodyCount; i++)
                         {
                             element.cubeList[countCube - i - 1].GetComponent<Map_el_StaticObstacleCube>().PlayParticleCubeBoom();
-                            element.cubeList[i].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
+                            element.cubeList[countCube - i - 1].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
                             Destroy(element.cubeList[countCube - i - 1].gameObject);
                             element.cubeList.RemoveAt(countCube - i - 1);
                             transform.parent.parent.GetComponent<SnakeParent>().CutSnakeBody();
@@ -795,7 +795,7 @@ public class SnakeController : MonoBehaviour {
                         for (int i = 0; i < count; i++)
                         {
                             element.cubeList[countCube - i - 1].GetComponent<Map_el_StaticObstacleCube>().PlayParticleCubeBoom();
-                            element.cubeList[i].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
+                            element.cubeList[countCube - i - 1].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
                             Destroy(element.cubeList[countCube - i - 1].gameObject);
                             element.cubeList.RemoveAt(countCube - i - 1);
                             transform.parent.parent.GetComponent<SnakeParent>().CutSnakeBody();
@@ -809,7 +809,7 @@ public class SnakeController : MonoBehaviour {
                         for (int i = 0; i < count; i++)
                         {
                             element.cubeList[countCube - i - 1].GetComponent<Map_el_StaticObstacleCube>().PlayParticleCubeBoom();
-                            element.cubeList[i].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
+                            element.cubeList[countCube - i - 1].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
                             Destroy(element.cubeList[countCube - i - 1].gameObject);
                             element.cubeList.RemoveAt(countCube - i - 1);
                             transform.parent.parent.GetComponent<SnakeParent>().CutSnakeBody();
@@ -822,7 +822,7 @@ public class SnakeController : MonoBehaviour {
                         for (int i = 0; i < bodyCount; i++)
                         {
                             element.cubeList[countCube - i - 1].GetComponent<Map_el_StaticObstacleCube>().PlayParticleCubeBoom();
-                            element.cubeList[i].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
+                            element.cubeList[countCube - i - 1].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
                             Destroy(element.cubeList[countCube - i - 1].gameObject);
                             element.cubeList.RemoveAt(countCube - i - 1);
                             transform.parent.parent.GetComponent<SnakeParent>().CutSnakeBody();
@@ -924,8 +924,8 @@ public class SnakeController : MonoBehaviour {
         }
         // Tight-link trigger. The collider's grandparent is the next MapGroup, and its
         // great-grandparent is that group's region. This trigger and the current group's end
-        // trigger are switched off. mIsTriggerStartbox tells a jump in flight not to turn the end
-        // trigger back on when it lands.
+        // trigger are switched off. mIsTriggerStartbox, cleared at each take-off, tells a jump in
+        // flight not to turn the end trigger back on when it lands.
         if (collider.gameObject.tag == "tag_轨道紧密衔接的标签")
         {
             mIsTriggerStartbox = true;
@@ -1309,6 +1309,7 @@ public class SnakeController : MonoBehaviour {
         mBeginJumpPathIndex = mPathIndex;
         // The timer restarts so the jump's rotation blend starts from factor 0.
         mTimer = 0;
+        mIsTriggerStartbox = false;
         mTrack.GetComponent<MapGroup>().GetPositionEndTrigger().SetActive(false);
         // Take-off position; GetTargetTransform measures landing candidates from here.
         Vector3 aTempPos = transform.parent.transform.position;
@@ -1600,6 +1601,7 @@ public class SnakeController : MonoBehaviour {
             mBeginJumpPathIndex = mPathIndex;
             mTimer = 0;
             mIsMove = false;
+            mIsTriggerStartbox = false;
             mTrack.GetComponent<MapGroup>().GetPositionEndTrigger().SetActive(false);
             Vector3 aTempPos = transform.parent.transform.position;
             //判断角色此时的旋转角度是不是达到了50°或-50°，如果达到了就向左跳出轨道死亡，如果没达到就沿抛物线跳到左侧轨道
@@ -1931,6 +1933,7 @@ public class SnakeController : MonoBehaviour {
             mBeginJumpPathIndex = mPathIndex;
             mTimer = 0;
             mIsMove = false;
+            mIsTriggerStartbox = false;
             mTrack.GetComponent<MapGroup>().GetPositionEndTrigger().SetActive(false);
             Vector3 aTempPos = transform.parent.transform.position;
             //判断角色此时的旋转角度是不是达到了50°或-50°，如果达到了就向右跳出轨道死亡，如果没达到就沿抛物线跳到右侧轨道
@@ -2298,19 +2301,21 @@ public class SnakeController : MonoBehaviour {
         DOTween.To(() => { return mCamera.GetComponent<ColorAdjustEffect>().saturation; }, x => { mCamera.GetComponent<ColorAdjustEffect>().saturation = x; }, saturation, 0.5f);
     }
     /// <summary>
-    /// Resets alpha to 1, then fades between opaque and transparent every second, forever.
+    /// Resets alpha to 1, then fades between opaque and transparent every second, until hidden.
     /// </summary>
     public void ShowGameSceneDuanTipe()
     {
         mGameSceneDuanTipe.SetActive(true);
         mGameSceneDuanTipe.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 1);
-        mGameSceneDuanTipe.GetComponent<Renderer>().material.DOColor(new Color(1, 1, 1, 0), 1.0f).SetLoops(-1, LoopType.Yoyo);
+        mGameSceneDuanTipe.GetComponent<Renderer>().material.DOColor(new Color(1, 1, 1, 0), 1.0f).SetLoops(-1, LoopType.Yoyo).SetId(mGameSceneDuanTipe);
     }
     /// <summary>
-    /// Alpha is reset to opaque before hiding, so a later show starts from the same state.
+    /// The blink is stopped and alpha reset to opaque before hiding, so a later show starts from
+    /// the same state.
     /// </summary>
     public void HideGameSceneDuanTipe()
     {
+        DOTween.Kill(mGameSceneDuanTipe);
         mGameSceneDuanTipe.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 1);
         mGameSceneDuanTipe.SetActive(false);
     }

@@ -80,6 +80,35 @@ public class PlayerTests
         Assert.Empty(PlayerLoopHost.Exceptions);
     }
 
+    [Fact]
+    public void A_leap_onto_the_last_listed_point_runs_on()
+    {
+        // Near z 54 a left leap lands on the left group's last point, the last in the path list.
+        Run(386);
+        GameWorld.Step(1, KeyCode.J);
+        GameWorld.Step(42);
+        Assert.Same(MapController.Instance.mSpecialTrackPath.Last(), Group("LeftGroup").pointArr.Last());
+        Assert.True(Mover.position == Group("LeftGroup").pointArr.Last().position, Mover.position.ToString());
+        GameWorld.Step(20);
+        Assert.True(Player.mIsMove);
+        Assert.Empty(PlayerLoopHost.Exceptions);
+    }
+
+    [Fact]
+    public void A_leap_after_a_joint_turns_the_landing_groups_end_trigger_back_on()
+    {
+        // Onto the right group, over the joint into its forward group, then back onto the main group.
+        Run(204);
+        GameWorld.Step(1, KeyCode.L);
+        GameWorld.Step(96);
+        Assert.False(Group("RightEndGroup").GetPositionStartTrigger().activeSelf);
+        GameWorld.Step(1, KeyCode.J);
+        GameWorld.Step(60);
+        Assert.Equal("MainGroup", Track);
+        Assert.True(Group("MainGroup").GetPositionEndTrigger().activeSelf);
+        Assert.Empty(PlayerLoopHost.Exceptions);
+    }
+
     [Theory]
     [InlineData(false)] // from the start the arc finds no point: the side groups begin at z 20
     [InlineData(true)] // from the left group, whose leftList is empty

@@ -70,6 +70,19 @@ public class SnakeJumpTests
     }
 
     [Fact]
+    public void AJumpAfterAJointTurnsTheLandingGroupsEndTriggerBackOn()
+    {
+        GameWorld.StartRun("main");
+        GamePref.sInstance.mSnakeBodyCount = 3;
+        RunTo(81);
+        GameWorld.Step(1, KeyCode.UpArrow);
+        GameWorld.Step(40);
+        Assert.Equal("FlatGroup", Snake.GetTrack().name);
+        Assert.True(Snake.GetTrack().GetComponent<MapGroup>().GetPositionEndTrigger().activeSelf);
+        Assert.Empty(PlayerLoopHost.Exceptions);
+    }
+
+    [Fact]
     public void JAndLLandOnTheSideGroups()
     {
         GameWorld.StartRun("main");

@@ -189,16 +189,26 @@ public class SnakeRunTests
         Assert.Empty(PlayerLoopHost.Exceptions);
     }
 
-    /// <summary>Against the three cubes: a longer snake breaks them all for three rewards, an equal one breaks
-    /// them for none, a shorter one breaks one cube a segment; each loses a segment a cube it broke.</summary>
+    /// <summary>Against the cubes (three, or five stacked): a longer snake breaks them all for a reward each, an
+    /// equal one breaks them for none, a shorter one breaks one cube a segment for a reward each; each loses a
+    /// segment a cube it broke. A jump that hits the lowest cube counts all of them.</summary>
     [Theory]
-    [InlineData(5, 3, 0)]
-    [InlineData(3, 0, 0)]
-    [InlineData(2, 2, 1)]
-    public void ABreakableObstacleAgainstALongerAnEqualAndAShorterSnake(int aLength, int aRewards, int aCubesLeft)
+    [InlineData(5, 3, 3, 0, false)]
+    [InlineData(3, 3, 0, 0, false)]
+    [InlineData(2, 3, 2, 1, false)]
+    [InlineData(4, 5, 4, 1, false)]
+    [InlineData(4, 3, 3, 0, true)]
+    public void ABreakableObstacleAgainstALongerAnEqualAndAShorterSnake(int aLength, int aCubes, int aRewards, int aCubesLeft, bool aIsJumping)
     {
         GameWorld.StartRun("main");
         var tempObstacle = Object.FindObjectOfType<Map_el_StaticObstacle>();
+        for (int i = tempObstacle.cubeList.Count; i < aCubes; i++)
+        {
+            var tempCube = Object.Instantiate(tempObstacle.cubeList[0], tempObstacle.transform);
+            tempCube.transform.position += Vector3.up * i;
+            tempObstacle.cubeList.Add(tempCube);
+        }
+
         RunTo(28);
         while (Pref.mSnakeBodyCount < aLength)
         {
@@ -207,22 +217,29 @@ public class SnakeRunTests
 
         Pref.mOilMassNumber = 50;
         int tempCoins = Pref.mCoinCount;
+        if (aIsJumping)
+        {
+            RunTo(32.6f, KeyCode.RightArrow);
+            GameWorld.Step(1, KeyCode.UpArrow, KeyCode.RightArrow);
+        }
+
         while (Root.GetSnake().Count == aLength && IsPlaying)
         {
             GameWorld.Step(1, KeyCode.RightArrow);
         }
 
         Assert.Equal(aRewards, Pref.mCoinCount - tempCoins + (int)(Pref.mOilMassNumber - 50) / 10);
-        Assert.Equal(aCubesLeft == 0, tempObstacle == null);
-        if (aCubesLeft > 0)
+        // A jump breaks the cubes but leaves the obstacle.
+        Assert.Equal(aCubesLeft == 0 && !aIsJumping, tempObstacle == null);
+        if (tempObstacle != null)
         {
             Assert.Equal(aCubesLeft, tempObstacle.GetComponentsInChildren<Map_el_StaticObstacleCube>().Length);
         }
 
-        if (aLength > 3)
+        if (aLength > aCubes)
         {
-            Assert.Equal(aLength - 3, Pref.mSnakeBodyCount);
-            Assert.Equal(aLength - 3, Root.GetSnake().Count);
+            Assert.Equal(aLength - aCubes, Pref.mSnakeBodyCount);
+            Assert.Equal(aLength - aCubes, Root.GetSnake().Count);
             Assert.True(Head.GetComponent<SphereCollider>().enabled);
             RunTo(40);
             Assert.True(IsPlaying);
