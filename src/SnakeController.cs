@@ -634,16 +634,16 @@ public class SnakeController : MonoBehaviour {
                     SnakeDeathCameraEffect(0);
                     // Several routes can end the same run. Each one checks whether Failed is
                     // already loaded, so the scene is pushed only once.
-                    bool mIsDuanTipe = true;
+                    bool tempIsCanPushFailed = true;
                     for (int i = 0; i < SceneManager.sceneCount; i++)
                     {
                         if (SceneManager.GetSceneAt(i).name == "Failed")
                         {
-                            mIsDuanTipe = false;
+                            tempIsCanPushFailed = false;
                             break;
                         }
                     }
-                    if (mIsDuanTipe)
+                    if (tempIsCanPushFailed)
                     {
                         DDLoadLevel.PushScene("Failed");
                     }
@@ -668,16 +668,16 @@ public class SnakeController : MonoBehaviour {
                     transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                     SnakeDeathCameraEffect(0);
-                    bool mIsDuanTipe = true;
+                    bool tempIsCanPushFailed = true;
                     for (int i = 0; i < SceneManager.sceneCount; i++)
                     {
                         if (SceneManager.GetSceneAt(i).name == "Failed")
                         {
-                            mIsDuanTipe = false;
+                            tempIsCanPushFailed = false;
                             break;
                         }
                     }
-                    if (mIsDuanTipe)
+                    if (tempIsCanPushFailed)
                     {
                         DDLoadLevel.PushScene("Failed");
                     }
@@ -898,16 +898,16 @@ public class SnakeController : MonoBehaviour {
                 transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                 SnakeDeathCameraEffect(0);
-                bool mIsDuanTipe = true;
+                bool tempIsCanPushFailed = true;
                 for (int i = 0; i < SceneManager.sceneCount; i++)
                 {
                     if (SceneManager.GetSceneAt(i).name == "Failed")
                     {
-                        mIsDuanTipe = false;
+                        tempIsCanPushFailed = false;
                         break;
                     }
                 }
-                if (mIsDuanTipe)
+                if (tempIsCanPushFailed)
                 {
                     DDLoadLevel.PushScene("Failed");
                 }
@@ -1274,16 +1274,16 @@ public class SnakeController : MonoBehaviour {
         }
         SnakeDeathCameraEffect(0);
         transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
-        bool mIsDuanTipe = true;
+        bool tempIsCanPushFailed = true;
         for (int i = 0; i < SceneManager.sceneCount; i++)
         {
             if (SceneManager.GetSceneAt(i).name == "Failed")
             {
-                mIsDuanTipe = false;
+                tempIsCanPushFailed = false;
                 break;
             }
         }
-        if (mIsDuanTipe)
+        if (tempIsCanPushFailed)
         {
             _DDDelayExtention.DelayCall(this, 1.0f, () =>
             {
@@ -1510,16 +1510,16 @@ public class SnakeController : MonoBehaviour {
                                     transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                                     SnakeDeathCameraEffect(0);
-                                    bool mIsDuanTipe = true;
+                                    bool tempIsCanPushFailed = true;
                                     for (int i = 0; i < SceneManager.sceneCount; i++)
                                     {
                                         if (SceneManager.GetSceneAt(i).name == "Failed")
                                         {
-                                            mIsDuanTipe = false;
+                                            tempIsCanPushFailed = false;
                                             break;
                                         }
                                     }
-                                    if (mIsDuanTipe)
+                                    if (tempIsCanPushFailed)
                                     {
                                         DDLoadLevel.PushScene("Failed");
                                     }
@@ -1564,16 +1564,16 @@ public class SnakeController : MonoBehaviour {
                                 transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                                 SnakeDeathCameraEffect(0);
-                                bool mIsDuanTipe = true;
+                                bool tempIsCanPushFailed = true;
                                 for (int i = 0; i < SceneManager.sceneCount; i++)
                                 {
                                     if (SceneManager.GetSceneAt(i).name == "Failed")
                                     {
-                                        mIsDuanTipe = false;
+                                        tempIsCanPushFailed = false;
                                         break;
                                     }
                                 }
-                                if (mIsDuanTipe)
+                                if (tempIsCanPushFailed)
                                 {
                                     DDLoadLevel.PushScene("Failed");
                                 }
@@ -1632,16 +1632,16 @@ public class SnakeController : MonoBehaviour {
                         transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                         SnakeDeathCameraEffect(0);
-                        bool mIsDuanTipe = true;
+                        bool tempIsCanPushFailed = true;
                         for (int i = 0; i < SceneManager.sceneCount; i++)
                         {
                             if (SceneManager.GetSceneAt(i).name == "Failed")
                             {
-                                mIsDuanTipe = false;
+                                tempIsCanPushFailed = false;
                                 break;
                             }
                         }
-                        if (mIsDuanTipe)
+                        if (tempIsCanPushFailed)
                         {
                             DDLoadLevel.PushScene("Failed");
                         }
@@ -1774,16 +1774,16 @@ public class SnakeController : MonoBehaviour {
                                             transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                                             SnakeDeathCameraEffect(0);
-                                            bool mIsDuanTipe = true;
+                                            bool tempIsCanPushFailed = true;
                                             for (int i = 0; i < SceneManager.sceneCount; i++)
                                             {
                                                 if (SceneManager.GetSceneAt(i).name == "Failed")
                                                 {
-                                                    mIsDuanTipe = false;
+                                                    tempIsCanPushFailed = false;
                                                     break;
                                                 }
                                             }
-                                            if (mIsDuanTipe)
+                                            if (tempIsCanPushFailed)
                                             {
                                                 DDLoadLevel.PushScene("Failed");
                                             }
@@ -1832,16 +1832,16 @@ public class SnakeController : MonoBehaviour {
                                         transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                                         SnakeDeathCameraEffect(0);
-                                        bool mIsDuanTipe = true;
+                                        bool tempIsCanPushFailed = true;
                                         for (int i = 0; i < SceneManager.sceneCount; i++)
                                         {
                                             if (SceneManager.GetSceneAt(i).name == "Failed")
                                             {
-                                                mIsDuanTipe = false;
+                                                tempIsCanPushFailed = false;
                                                 break;
                                             }
                                         }
-                                        if (mIsDuanTipe)
+                                        if (tempIsCanPushFailed)
                                         {
                                             DDLoadLevel.PushScene("Failed");
                                         }
@@ -1892,16 +1892,16 @@ public class SnakeController : MonoBehaviour {
                                     transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                                     SnakeDeathCameraEffect(0);
-                                    bool mIsDuanTipe = true;
+                                    bool tempIsCanPushFailed = true;
                                     for (int i = 0; i < SceneManager.sceneCount; i++)
                                     {
                                         if (SceneManager.GetSceneAt(i).name == "Failed")
                                         {
-                                            mIsDuanTipe = false;
+                                            tempIsCanPushFailed = false;
                                             break;
                                         }
                                     }
-                                    if (mIsDuanTipe)
+                                    if (tempIsCanPushFailed)
                                     {
                                         DDLoadLevel.PushScene("Failed");
                                     }
@@ -1965,16 +1965,16 @@ public class SnakeController : MonoBehaviour {
                         transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                         SnakeDeathCameraEffect(0);
-                        bool mIsDuanTipe = true;
+                        bool tempIsCanPushFailed = true;
                         for (int i = 0; i < SceneManager.sceneCount; i++)
                         {
                             if (SceneManager.GetSceneAt(i).name == "Failed")
                             {
-                                mIsDuanTipe = false;
+                                tempIsCanPushFailed = false;
                                 break;
                             }
                         }
-                        if (mIsDuanTipe)
+                        if (tempIsCanPushFailed)
                         {
                             DDLoadLevel.PushScene("Failed");
                         }
@@ -2096,16 +2096,16 @@ public class SnakeController : MonoBehaviour {
                                             transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                                             SnakeDeathCameraEffect(0);
-                                            bool mIsDuanTipe = true;
+                                            bool tempIsCanPushFailed = true;
                                             for (int i = 0; i < SceneManager.sceneCount; i++)
                                             {
                                                 if (SceneManager.GetSceneAt(i).name == "Failed")
                                                 {
-                                                    mIsDuanTipe = false;
+                                                    tempIsCanPushFailed = false;
                                                     break;
                                                 }
                                             }
-                                            if (mIsDuanTipe)
+                                            if (tempIsCanPushFailed)
                                             {
                                                 DDLoadLevel.PushScene("Failed");
                                             }
@@ -2152,16 +2152,16 @@ public class SnakeController : MonoBehaviour {
                                         transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                                         SnakeDeathCameraEffect(0);
-                                        bool mIsDuanTipe = true;
+                                        bool tempIsCanPushFailed = true;
                                         for (int i = 0; i < SceneManager.sceneCount; i++)
                                         {
                                             if (SceneManager.GetSceneAt(i).name == "Failed")
                                             {
-                                                mIsDuanTipe = false;
+                                                tempIsCanPushFailed = false;
                                                 break;
                                             }
                                         }
-                                        if (mIsDuanTipe)
+                                        if (tempIsCanPushFailed)
                                         {
                                             DDLoadLevel.PushScene("Failed");
                                         }
@@ -2212,16 +2212,16 @@ public class SnakeController : MonoBehaviour {
                                     transform.parent.parent.GetComponent<SnakeParent>().GetGameSceneAI().GetComponent<GameSceneAI>().GetUIParent().SetActive(false);
 
                                     SnakeDeathCameraEffect(0);
-                                    bool mIsDuanTipe = true;
+                                    bool tempIsCanPushFailed = true;
                                     for (int i = 0; i < SceneManager.sceneCount; i++)
                                     {
                                         if (SceneManager.GetSceneAt(i).name == "Failed")
                                         {
-                                            mIsDuanTipe = false;
+                                            tempIsCanPushFailed = false;
                                             break;
                                         }
                                     }
-                                    if (mIsDuanTipe)
+                                    if (tempIsCanPushFailed)
                                     {
                                         DDLoadLevel.PushScene("Failed");
                                     }
