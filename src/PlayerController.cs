@@ -329,16 +329,16 @@ public class PlayerController : MonoBehaviour
         return targetTeansform;
     }
 
-    void CutSpecialTrackPath(Transform[] addTransforms)
+    void CutSpecialTrackPath(Transform[] cutTransforms)
     {
-        if (addTransforms.Length > 0)
+        if (cutTransforms.Length > 0)
         {
-            for (int i = 0; i < addTransforms.Length; i++)
+            for (int i = 0; i < cutTransforms.Length; i++)
             {
-                if (mSpecialTrackPath.Contains(addTransforms[i]))
+                if (mSpecialTrackPath.Contains(cutTransforms[i]))
                 {
                     // Removing points shifts every later index down.
-                    mSpecialTrackPath.Remove(addTransforms[i]);
+                    mSpecialTrackPath.Remove(cutTransforms[i]);
                 }
             }
         }

@@ -1156,15 +1156,15 @@ public class SnakeController : MonoBehaviour {
     /// Removes the given points wherever they sit, ignoring points not in the list. mPathIndex is
     /// not adjusted here.
     /// </summary>
-    private void CutSpecialTrackPath(Transform[] addTransforms)
+    private void CutSpecialTrackPath(Transform[] cutTransforms)
     {
-        if (addTransforms.Length > 0)
+        if (cutTransforms.Length > 0)
         {
-            for (int i = 0; i < addTransforms.Length; i++)
+            for (int i = 0; i < cutTransforms.Length; i++)
             {
-                if (mSpecialTrackPath.Contains(addTransforms[i]))
+                if (mSpecialTrackPath.Contains(cutTransforms[i]))
                 {
-                    mSpecialTrackPath.Remove(addTransforms[i]);
+                    mSpecialTrackPath.Remove(cutTransforms[i]);
                 }
             }
         }
@@ -1431,10 +1431,10 @@ public class SnakeController : MonoBehaviour {
                             if (mSpecialTrackPath.Contains(aTarget))
                             {
 
-                                int aSnakeCameraIndex = mSpecialTrackPath.IndexOf(aTarget);
+                                int aTargetIndex = mSpecialTrackPath.IndexOf(aTarget);
                                 // The landing point becomes the Lerp start, so the walk continues
                                 // toward the point after it.
-                                mPathIndex = aSnakeCameraIndex + 1;
+                                mPathIndex = aTargetIndex + 1;
                                 // Landing earlier in the list than the take-off index removes the
                                 // current group's points from both lists.
                                 if (mBeginJumpPathIndex > mPathIndex)
@@ -1714,8 +1714,8 @@ public class SnakeController : MonoBehaviour {
                                     if (mSpecialTrackPath.Contains(aTarget))
                                     {
 
-                                        int aSnakeCameraIndex = mSpecialTrackPath.IndexOf(aTarget);
-                                        mPathIndex = aSnakeCameraIndex + 1;
+                                        int aTargetIndex = mSpecialTrackPath.IndexOf(aTarget);
+                                        mPathIndex = aTargetIndex + 1;
                                         if (mBeginJumpPathIndex > mPathIndex)
                                         {
                                             transform.parent.parent.GetComponent<SnakeParent>().GetTrackParent().GetComponent<MapController>().CutSpecialTrackPath(mTrack.GetComponent<MapGroup>().pointArr);
@@ -2031,8 +2031,8 @@ public class SnakeController : MonoBehaviour {
                                     if (mSpecialTrackPath.Contains(aTarget))
                                     {
 
-                                        int aSnakeCameraIndex = mSpecialTrackPath.IndexOf(aTarget);
-                                        mPathIndex = aSnakeCameraIndex + 1;
+                                        int aTargetIndex = mSpecialTrackPath.IndexOf(aTarget);
+                                        mPathIndex = aTargetIndex + 1;
                                         if (mBeginJumpPathIndex > mPathIndex)
                                         {
                                             transform.parent.parent.GetComponent<SnakeParent>().GetTrackParent().GetComponent<MapController>().CutSpecialTrackPath(mTrack.GetComponent<MapGroup>().pointArr);
@@ -2279,7 +2279,7 @@ public class SnakeController : MonoBehaviour {
     private void AddSpeed()
     {
         GamePref.sInstance.mSnakeMoveSpeed = 7 + 0.1f * (GamePref.sInstance.mNowScore / 20);
-        GamePref.sInstance.mSnakeMoveTime = 1 / (GamePref.sInstance.mSnakeMoveSpeed * 1f);
+        GamePref.sInstance.mSnakeMoveTime = 1 / GamePref.sInstance.mSnakeMoveSpeed;
         GamePref.sInstance.mAddScoreTime = 0.5f / (GamePref.sInstance.mSnakeMoveSpeed / 5f);
 
     }
@@ -2297,8 +2297,8 @@ public class SnakeController : MonoBehaviour {
     /// </summary>
     public void SnakeDeathCameraEffect(float saturation)
     {
-        GameObject mCamera = transform.parent.parent.GetComponent<SnakeParent>().GetSnakeCamera();
-        DOTween.To(() => { return mCamera.GetComponent<ColorAdjustEffect>().saturation; }, x => { mCamera.GetComponent<ColorAdjustEffect>().saturation = x; }, saturation, 0.5f);
+        GameObject snakeCamera = transform.parent.parent.GetComponent<SnakeParent>().GetSnakeCamera();
+        DOTween.To(() => { return snakeCamera.GetComponent<ColorAdjustEffect>().saturation; }, x => { snakeCamera.GetComponent<ColorAdjustEffect>().saturation = x; }, saturation, 0.5f);
     }
     /// <summary>
     /// Resets alpha to 1, then fades between opaque and transparent every second, until hidden.
@@ -2358,8 +2358,8 @@ public class SnakeController : MonoBehaviour {
                 mIsSnakeJump = false;
                 if (mSpecialTrackPath.Contains(aTarget))
                 {
-                    int aSnakeCameraIndex = mSpecialTrackPath.IndexOf(aTarget);
-                    mPathIndex = aSnakeCameraIndex + 1;
+                    int aTargetIndex = mSpecialTrackPath.IndexOf(aTarget);
+                    mPathIndex = aTargetIndex + 1;
                     if (mBeginJumpPathIndex > mPathIndex)
                     {
                         transform.parent.transform.parent.GetComponent<SnakeParent>().GetTrackParent().GetComponent<MapController>().CutSpecialTrackPath(mTrack.GetComponent<MapGroup>().pointArr);
@@ -2441,8 +2441,8 @@ public class SnakeController : MonoBehaviour {
                 mIsSnakeJump = false;
                 if (mSpecialTrackPath.Contains(aTarget))
                 {
-                    int aSnakeCameraIndex = mSpecialTrackPath.IndexOf(aTarget);
-                    mPathIndex = aSnakeCameraIndex + 1;
+                    int aTargetIndex = mSpecialTrackPath.IndexOf(aTarget);
+                    mPathIndex = aTargetIndex + 1;
                     if (mBeginJumpPathIndex > mPathIndex)
                     {
                         transform.parent.transform.parent.GetComponent<SnakeParent>().GetTrackParent().GetComponent<MapController>().CutSpecialTrackPath(mTrack.GetComponent<MapGroup>().pointArr);
@@ -2507,8 +2507,8 @@ public class SnakeController : MonoBehaviour {
                 mIsSnakeJump = false;
                 if (mSpecialTrackPath.Contains(aTarget))
                 {
-                    int aSnakeCameraIndex = mSpecialTrackPath.IndexOf(aTarget);
-                    mPathIndex = aSnakeCameraIndex + 1;
+                    int aTargetIndex = mSpecialTrackPath.IndexOf(aTarget);
+                    mPathIndex = aTargetIndex + 1;
                     if (mBeginJumpPathIndex > mPathIndex)
                     {
                         transform.parent.transform.parent.GetComponent<SnakeParent>().GetTrackParent().GetComponent<MapController>().CutSpecialTrackPath(mTrack.GetComponent<MapGroup>().pointArr);
