@@ -55,42 +55,36 @@ public static class GamePool
         // Effects are spawned into the calling component's scene, so they belong to that scene and
         // not to whichever scene is active.
         var ps = DDPool.SpawnPS(aComponent.gameObject.scene,"Fx/FX_Explosion");
-        var m = ps.GetComponent<Renderer>();
+        var renderer = ps.GetComponent<Renderer>();
         MaterialPropertyBlock matPropertyBlock = new MaterialPropertyBlock();
-        m.GetPropertyBlock(matPropertyBlock);
+        renderer.GetPropertyBlock(matPropertyBlock);
         matPropertyBlock.SetColor("_Color", color);
-        m.SetPropertyBlock(matPropertyBlock);
+        renderer.SetPropertyBlock(matPropertyBlock);
         return ps;
     }
     public static ParticleSystem Spawn_金币闪烁(this Component aComponent)
     {
-        var ps = DDPool.SpawnPS(aComponent.gameObject.scene,"psflash");
-        return ps;
+        return DDPool.SpawnPS(aComponent.gameObject.scene,"psflash");
     }
     public static ParticleSystem Spawn_蛇身粒子(this Component aComponent)
     {
-        var ps = DDPool.SpawnPS(aComponent.gameObject.scene,"M_3D_PickItem_02");
-        return ps;
+        return DDPool.SpawnPS(aComponent.gameObject.scene,"M_3D_PickItem_02");
     }
     public static ParticleSystem Spawn_吃到绿色电池(this Component aComponent)
     {
-        var ps = DDPool.SpawnPS(aComponent.gameObject.scene,"M_2D_Recovery_01");
-        return ps;
+        return DDPool.SpawnPS(aComponent.gameObject.scene,"M_2D_Recovery_01");
     }
     public static ParticleSystem Spawn_吃到红色电池(this Component aComponent)
     {
-        var ps = DDPool.SpawnPS(aComponent.gameObject.scene,"Ps/trail_effect");
-        return ps;
+        return DDPool.SpawnPS(aComponent.gameObject.scene,"Ps/trail_effect");
     }
     public static ParticleSystem Spawn_每个身体播放的粒子(this Component aComponent)
     {
-        var ps = DDPool.SpawnPS(aComponent.gameObject.scene,"2D_Charge_01");
-        return ps;
+        return DDPool.SpawnPS(aComponent.gameObject.scene,"2D_Charge_01");
     }
     public static ParticleSystem Spawn_绿色花火粒子(this Component aComponent)
     {
-        var ps = DDPool.SpawnPS(aComponent.gameObject.scene,"SpikyBlastGreen");
-        return ps;
+        return DDPool.SpawnPS(aComponent.gameObject.scene,"SpikyBlastGreen");
     }
     #endregion
 
@@ -104,9 +98,9 @@ public static class GamePool
     public static MapRegion SpawnMapRegion_地图区域(this Component aComponent,string name)
     {
         var go = DDPool.SpawnGO(aComponent.gameObject.scene,"MapRegions/"+name);
-        var exitConfigItem = go.GetComponent<MapRegion>();
-        if (exitConfigItem == null) return null;
-        return exitConfigItem;
+        var region = go.GetComponent<MapRegion>();
+        if (region == null) return null;
+        return region;
     } 
     #endregion
 
@@ -120,31 +114,27 @@ public static class GamePool
     public static wUIGold SpawnUIGold_ui金币(this Component aComponent)
     {
         var go = DDPool.SpawnGO(aComponent.gameObject.scene,"UIGold");
-        var exitConfigItem = go.GetComponent<wUIGold>();
-        return exitConfigItem;
+        return go.GetComponent<wUIGold>();
     }
 
 
     public static Map_el_Baterry SpawnGreenBaterry_绿电池(this Component aComponent)
     {
         var go = DDPool.SpawnGO(aComponent.gameObject.scene,"MapElements/GreenBaterry");
-        var exitConfigItem = go.GetComponent<Map_el_Baterry>();
-        return exitConfigItem;
+        return go.GetComponent<Map_el_Baterry>();
     }
 
     public static Map_el_Baterry SpawnRedBaterry_红电池(this Component aComponent)
     {
         var go = DDPool.SpawnGO(aComponent.gameObject.scene,"MapElements/RedBaterry");
-        var exitConfigItem = go.GetComponent<Map_el_Baterry>();
-        return exitConfigItem;
+        return go.GetComponent<Map_el_Baterry>();
     }
 
 
     public static Map_el_Food SpawnFood_食物(this Component aComponent)
     {
         var go = DDPool.SpawnGO(aComponent.gameObject.scene, "MapElements/Food");
-        var exitConfigItem = go.GetComponent<Map_el_Food>();
-        return exitConfigItem;
+        return go.GetComponent<Map_el_Food>();
     }
 
 
@@ -152,31 +142,27 @@ public static class GamePool
     public static Map_el_MoveObstacleTrigger SpawnMot_动态障碍触发器(this Component aComponent)
     {
         var go = DDPool.SpawnGO(aComponent.gameObject.scene,"MapElements/Map_el_MoveObstacleTrigger");
-        var exitConfigItem = go.GetComponent<Map_el_MoveObstacleTrigger>();
-        return exitConfigItem;
+        return go.GetComponent<Map_el_MoveObstacleTrigger>();
     }
 
 
     public static Map_el_DropObstacleTrigger SpawnMot_掉落障碍触发器(this Component aComponent)
     {
         var go = DDPool.SpawnGO(aComponent.gameObject.scene,"MapElements/Map_el_DropObstacleTrigger");
-        var exitConfigItem = go.GetComponent<Map_el_DropObstacleTrigger>();
-        return exitConfigItem;
+        return go.GetComponent<Map_el_DropObstacleTrigger>();
     }
 
     public static Map_el_MoveObstacle SpawnMo_动态障碍(this Component aComponent)
     {
         var go = DDPool.SpawnGO(aComponent.gameObject.scene,"MapElements/Map_el_MoveObstacle");
-        var exitConfigItem = go.GetComponent<Map_el_MoveObstacle>();
-        return exitConfigItem;
+        return go.GetComponent<Map_el_MoveObstacle>();
     }
 
 
     public static Map_el_StaticObstacleCube SpawnCube_静态障碍Cube(this Component aComponent)
     {
         var go = DDPool.SpawnGO(aComponent.gameObject.scene, "MapElements/Map_el_StaticObstacleCube");
-        var exitConfigItem = go.GetComponent<Map_el_StaticObstacleCube>();
-        return exitConfigItem;
+        return go.GetComponent<Map_el_StaticObstacleCube>();
     }
 
 
@@ -185,8 +171,7 @@ public static class GamePool
         // Random.Range with int arguments excludes the upper bound, so this picks Tree1 to Tree19.
         var randomValue = UnityEngine.Random.Range(1, 20);
         var go = DDPool.SpawnGO(aComponent.gameObject.scene, "Tree/Tree" + randomValue);
-        var exitConfigItem = go.GetComponent<BGTree>();
-        return exitConfigItem;
+        return go.GetComponent<BGTree>();
     }
     
     public static BGTree SpawnBGTree_背景草(this Component aComponent)
@@ -194,8 +179,7 @@ public static class GamePool
         // The upper bound is excluded, so only grass1 and grass2 are chosen.
         var randomValue = UnityEngine.Random.Range(1, 3);
         var go = DDPool.SpawnGO(aComponent.gameObject.scene, "Tree/grass" + randomValue);
-        var exitConfigItem = go.GetComponent<BGTree>();
-        return exitConfigItem;
+        return go.GetComponent<BGTree>();
     }
 
     #endregion
