@@ -62,13 +62,9 @@ namespace RENLAVO
             var fillAmount = img.fillAmount;
 
 
-            var atemp = 100.0;
-            var btemp = 90.0;
-
-
             // This maps the displayed fill onto the progress scale by multiplying by 0.9. For
             // example, a fill of 1.0 becomes 0.9 and a fill of 0.5 becomes 0.45.
-            fillAmount /= (float) (atemp / btemp);
+            fillAmount /= 100f / 90f;
 
             // The 0.89 threshold is slightly below 0.9, so float rounding cannot stop the
             // hand-off. Done is set first, so activation is scheduled only once.
@@ -96,7 +92,7 @@ namespace RENLAVO
                 // The bar moves up by 0.01 on the progress scale each frame, then is converted
                 // back to fill and clamped to 1. It never moves past the real progress.
                 var tempValue = fillAmount + 0.01f;
-                tempValue *= (float) (atemp / btemp);
+                tempValue *= 100f / 90f;
 
                 if (tempValue > 1)
                     tempValue = 1;
