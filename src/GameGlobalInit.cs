@@ -42,7 +42,7 @@ public class GameGlobalInit
 
         // DDAd.sInstance is read only for its side effect of creating the ad instance after all
         // the keys above have been set.
-        var imp = DDAd.sInstance;
+        _ = DDAd.sInstance;
 
     }
 }

@@ -35,8 +35,8 @@ public class PlayerController : MonoBehaviour
 
         // This needs DDTouchSingle three levels up: the lane offset, the mover, and the root
         // holding SnakePlayerParent.
-        DDTouchSingle tempTT = transform.parent.parent.parent.transform.GetComponent<DDTouchSingle>();
-        tempTT.AddCallback(OnTouch);
+        DDTouchSingle tempTouch = transform.parent.parent.parent.transform.GetComponent<DDTouchSingle>();
+        tempTouch.AddCallback(OnTouch);
     }
 
     void Start()

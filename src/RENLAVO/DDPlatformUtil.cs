@@ -9,9 +9,9 @@ namespace RENLAVO
         {
             bool result;
 #if UNITY_ANDROID
-            using (var classOfActivityClass = new AndroidJavaClass("dd.util.DDPlatformUtil"))
+            using (var utilClass = new AndroidJavaClass("dd.util.DDPlatformUtil"))
             {
-                result = classOfActivityClass.CallStatic<bool>("HasPackage", packageName);
+                result = utilClass.CallStatic<bool>("HasPackage", packageName);
             }
 #else
             result = false;
@@ -24,9 +24,9 @@ namespace RENLAVO
         {
             bool result;
 #if UNITY_ANDROID
-            using (var classOfActivityClass = new AndroidJavaClass("dd.util.DDPlatformUtil"))
+            using (var utilClass = new AndroidJavaClass("dd.util.DDPlatformUtil"))
             {
-                result = classOfActivityClass.CallStatic<bool>("StartPackage", packageName, mainActivity);
+                result = utilClass.CallStatic<bool>("StartPackage", packageName, mainActivity);
             }
 #else
             result = false;
@@ -37,23 +37,21 @@ namespace RENLAVO
         public static void MoveUnityAppToBack()
         {
 #if UNITY_ANDROID
-            using (var classOfActivityClass = new AndroidJavaClass("dd.util.DDPlatformUtil"))
+            using (var utilClass = new AndroidJavaClass("dd.util.DDPlatformUtil"))
             {
-                classOfActivityClass.CallStatic("MoveUnityAppToBack");
+                utilClass.CallStatic("MoveUnityAppToBack");
             }
 #endif
         }
 
         public static bool HasSchema(string schemaName)
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         public static bool OpenSchema(string schemaName)
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
 
